@@ -3,7 +3,6 @@ using System.Resources;
 using System.Windows.Forms;
 using DRAVEVIO.Robotics.Tps.Taf;
 using DRAVEVIO.Robotics.Tps.Windows.Forms;
-using DRAVEVIO.Robotics.GTPU.Windows.Forms;
 using System.Drawing;
 using DRAVEVIO.Robotics.AW.PowerSources.RPC.Base;
 

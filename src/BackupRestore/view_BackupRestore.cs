@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DRAVEVIO.Robotics.Tps.Windows.Forms;
 using DRAVEVIO.Robotics.Controllers;
-using DRAVEVIO.Robotics.Controllers.RapidDomain;
 using DRAVEVIO.Robotics.AW.PowerSources.RPC.Base;
 
 

@@ -3,8 +3,6 @@ using System.Collections;
 using DRAVEVIO.Robotics.Controllers.IOSystemDomain;
 using DRAVEVIO.Robotics.Tps.Windows.Forms;
 using System.Windows.Forms;
-using DRAVEVIO.Robotics.Tps.Windows.Forms.Core;
-using DRAVEVIO.Robotics.Tps.Windows.Forms.Values;
 
 namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
 {
@@ -344,6 +342,27 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
         }
 
         /// <summary>
+        /// Reads the power source's software versions, which it keeps on three version inputs, so
+        /// no request is sent. The versions come in the order power source, Pa and interface.
+        /// Returns "true" with the values as text, or an error text.
+        /// </summary>
+        public string GetSoftwareVersions(out string[] versions)
+        {
+            versions = new string[3];
+            try
+            {
+                versions[0] = ((GroupSignal)_controller.IOSystem.GetSignal("giRpc" + _strRobotIndex + "PSVersion")).GroupValue.ToString();
+                versions[1] = ((GroupSignal)_controller.IOSystem.GetSignal("giRpc" + _strRobotIndex + "PaVersion")).GroupValue.ToString();
+                versions[2] = ((GroupSignal)_controller.IOSystem.GetSignal("giRpc" + _strRobotIndex + "InVersion")).GroupValue.ToString();
+                return ("true");
+            }
+            catch
+            {
+                return ("Exception : In Getting software versions, Check DeviceNet communication.");
+            }
+        }
+
+        /// <summary>
         /// Returns false at the first name that is missing or has the wrong type. Fields assigned
         /// before that point keep their new signals.
         /// </summary>
@@ -614,6 +633,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
                     _goDynamic.GroupValue = (UInt32)0;
                     _goStartPower.GroupValue = (UInt32)0;
                     _goPostCurrentTime.GroupValue = (UInt32)0;
+                    _goPenetrationLevel.GroupValue = (UInt32)0;
 
                     _goCurrentTolerance.GroupValue = (UInt32)50;
                     _goVoltageTolerance.GroupValue = (UInt32)50;
