@@ -18,7 +18,7 @@ namespace RPCHost
         private static void Main()
         {
             view_Main view = new view_Main();
-            new Thread(ReadLines) { IsBackground = true }.Start();
+            view.Shown += delegate { new Thread(ReadLines) { IsBackground = true }.Start(); };
             Application.Run(view);
         }
 
