@@ -124,7 +124,7 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
         public BorderStyle ControlBorderStyle { get; set; }
         public string DefaultExt { get; set; }
         public string Filter { get; set; }
-        public int FilterIndex { get; set; }
+        public int FilterIndex { get; set; } = 1;
         public bool FormAppearance { get; set; }
         public string InitialDirectory { get; set; }
         public string FileName { get; set; }
