@@ -1,7 +1,5 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using DRAVEVIO.Robotics.AW.PowerSources.RPC.Base;
 using DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager;
 using DRAVEVIO.Robotics.Tps.Controls;
@@ -50,14 +48,6 @@ namespace RPC.Tests
         {
             var list = List(view);
             list.SelectedIndex = list.Items.Cast<System.Windows.Forms.ListViewItem>().First(row => row.SubItems[5].Text == key).Index;
-        }
-
-        private static void NewJob(view_JobManager view, string number)
-        {
-            Click(view, "menu_New");
-            AlphaPad pad = Field<AlphaPad>(view, "_alphapad_newjob");
-            pad.SelectedText = number;
-            Choose(pad, "OK");
         }
 
         [Fact]

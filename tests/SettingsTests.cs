@@ -63,10 +63,7 @@ namespace RPC.Tests
 
             view_JobManager jobManager = Show(new view_JobManager());
             Assert.Equal(Text("RPC_TXT_TITLE_ARCSYS") + "_2", Field<TpsLabel>(jobManager, "_tlRobIndex").Text);
-            Click(jobManager, "menu_New");
-            AlphaPad pad = Field<AlphaPad>(jobManager, "_alphapad_newjob");
-            pad.SelectedText = "6";
-            Choose(pad, "OK");
+            NewJob(jobManager, "6");
             SetShared("_byteRob", (byte)1);
             Assert.Equal('0', new DRAVEVIO.Robotics.AW.PowerSources.RPC.Base.DeviceNetManager().GetAvailableMemoryChannels()[6]);
         }

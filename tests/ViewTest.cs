@@ -109,6 +109,15 @@ namespace RPC.Tests
             Pump();
         }
 
+        /// <summary>Operate > New in the Job Manager, with that number typed in the pad.</summary>
+        protected static void NewJob(DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager.view_JobManager view, string number)
+        {
+            Click(view, "menu_New");
+            AlphaPad pad = Field<AlphaPad>(view, "_alphapad_newjob");
+            pad.SelectedText = number;
+            Choose(pad, "OK");
+        }
+
         protected static IEnumerable<TpsForm> MessageBoxes()
         {
             return Application.OpenForms.OfType<TpsForm>().Where(f => f.GetType() == typeof(TpsForm) && f.Visible).ToList();
