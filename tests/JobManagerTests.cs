@@ -215,7 +215,7 @@ namespace RPC.Tests
             Choose(MessageBox(Text("RPC_MSG_JM_DELETECONFIRM")), "Yes");
 
             Assert.Equal(new[] { "7" }, Jobs(view));
-            Assert.Contains(Text("RPC_MSG_JM_DELETESUCCESS"), Messages());
+            Assert.Equal(new[] { Text("RPC_MSG_JM_DELETESUCCESS") }, Messages());
             Assert.Equal('0', new DeviceNetManager().GetAvailableMemoryChannels()[3]);
         }
 

@@ -146,11 +146,35 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
     {
     }
 
+    /// <summary>A drop-down list. Setting SelectedIndex or choosing an item raises
+    /// SelectedIndexChanged; removing the selected item or clearing the items drops the
+    /// selection without it.</summary>
     public class ComboBox : System.Windows.Forms.ComboBox
     {
+        private bool _settingIndex;
+
         public ComboBox()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
+        }
+
+        public new int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set
+            {
+                _settingIndex = true;
+                base.SelectedIndex = value;
+                _settingIndex = false;
+            }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            if (_settingIndex || SelectedIndex >= 0)
+            {
+                base.OnSelectedIndexChanged(e);
+            }
         }
     }
 
