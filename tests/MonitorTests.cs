@@ -85,6 +85,12 @@ namespace RPC.Tests
             Assert.Equal(0, meter.Value);
             meter.Value = 54;
             Assert.Equal(54, meter.Value);
+
+            meter.MaxLevel = 100;
+            meter.MinLevel = 50;
+            meter.Value = 200;
+            Assert.Equal(105, meter.Value, 6);
+            meter.Size = System.Drawing.Size.Empty;
         }
     }
 }

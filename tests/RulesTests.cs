@@ -39,6 +39,18 @@ namespace RPC.Tests
             Assert.False(_paraDef.IsParaValid("CreepStartOn", "2"));
             Assert.False(_paraDef.IsParaValid("NoSuchParameter", "1"));
             Assert.False(_paraDef.IsParaValid("Dynamic", "x"));
+
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.True(_paraDef.IsParaValid("VoltageTolerance", "0,5"));
+                Assert.False(_paraDef.IsParaValid("VoltageTolerance", "5,5"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -84,6 +96,7 @@ namespace RPC.Tests
             Assert.Equal("Status : ILLEGAL DATA", deviceNetManager.SaveMemoryChannel(100, deviceNetManager._hashMemoryChannel));
             Assert.Equal("Error : illegal data", deviceNetManager.DeleteMemoryChannel(50));
             Assert.Equal("Error : illegal data", deviceNetManager.NewMemoryChannel(96));
+            Assert.Equal("Error : status err 4", deviceNetManager.GetMemoryChannel(50));
         }
 
         [Fact]

@@ -116,9 +116,10 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
 				this._backgroundImage.Dispose();
 				this._backgroundImage = null;
 			}
-			// A back buffer sized to the control. Resizing to zero width or height would make the
-			// Bitmap constructor throw.
-			this._backgroundImage = new Bitmap(this.Width, this.Height);
+			// A back buffer sized to the control. At zero width or height no buffer is made, because
+			// the Bitmap constructor would throw, and OnPaint paints directly.
+			if (this.Width > 0 && this.Height > 0)
+				this._backgroundImage = new Bitmap(this.Width, this.Height);
 			UpdateBasicValues();
 		}
 
@@ -146,6 +147,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
 			set
 			{			
 				_minLevel = value;
+				_localMaxLevel = this._maxLevel + (this._maxLevel - this._minLevel)*0.1;
 				UpdateBasicValues();
 			}
 		} // MinLevel
@@ -160,10 +162,9 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
 			set
 			{			
 				_maxLevel = value;
-				// The overshoot is computed from the span, not offset by MinLevel. For 0..50 this
-				// gives 55. Set MinLevel first, because MinLevel's setter does not recompute this
-				// value.
-				_localMaxLevel = (this._maxLevel - this._minLevel)*1.1;
+				// The needle may overshoot the scale end by 10% of the span. For 0..50 this gives
+				// 55, and for 50..100 it gives 105. MinLevel's setter recomputes it the same way.
+				_localMaxLevel = this._maxLevel + (this._maxLevel - this._minLevel)*0.1;
 				UpdateBasicValues();
 			}
 		} // MaxLevel

@@ -526,11 +526,13 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
                     }
 
 
-                    // The reply's status code is not read here. Once the command and frame are
-                    // echoed, the inputs are taken as the channel's data.
+                    // Once the command and frame are echoed, the inputs are taken as the
+                    // channel's data, unless the status reports an error.
                     if ((_giAck.GroupValue == _goCommand.GroupValue)
                         && (_goFrameID.GroupValue == _giFrameID.GroupValue))
                     {
+                        if (_giStatus.GroupValue != 0)
+                            return ("Error : status err " + _giStatus.GroupValue);
 
                         // The table is built completely and then swapped in, so readers never see
                         // a half-filled table.

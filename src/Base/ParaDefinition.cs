@@ -389,8 +389,9 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
                             str2 += teststring[i];
                         }
                     }
-                    // Both limits are inclusive.
-                    if (Convert.ToDouble(aValue) >= Convert.ToDouble(str1) && Convert.ToDouble(aValue) <= Convert.ToDouble(str2))
+                    // Both limits are inclusive. They were rewritten with a dot, so they are read
+                    // in the invariant culture; the value comes in the current one.
+                    if (Convert.ToDouble(aValue) >= Convert.ToDouble(str1, System.Globalization.CultureInfo.InvariantCulture) && Convert.ToDouble(aValue) <= Convert.ToDouble(str2, System.Globalization.CultureInfo.InvariantCulture))
                     {
                         return true;
                     }

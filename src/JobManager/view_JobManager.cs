@@ -954,11 +954,12 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 						string min,max;
 						this._paraDef.GetParaLimit(this.lv_MemoryChannel.SelectedItem.SubItems[5].Text,out min,out max);
 				
-						// Min and max from GetParaLimit must parse as numbers for the keypad; if
-						// they do not, the empty catch below drops the edit silently.
+						// Min and max from GetParaLimit, written with a dot, must parse as numbers
+						// for the keypad; if they do not, the empty catch below drops the edit
+						// silently.
 						this._numpadWrapper.Enabled=true;
-						this._numpadWrapper.Min	=Convert.ToDouble(min);
-						this._numpadWrapper.Max	=Convert.ToDouble(max);
+						this._numpadWrapper.Min	=Convert.ToDouble(min, System.Globalization.CultureInfo.InvariantCulture);
+						this._numpadWrapper.Max	=Convert.ToDouble(max, System.Globalization.CultureInfo.InvariantCulture);
 						this._numpadWrapper.Target=this._tbinLV;
 
 						this._numpadWrapper.Parent=this;
@@ -1077,7 +1078,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 					default:
 						// The step is the chosen increment. For example, 150 minus 10 gives 140,
 						// which is stored only if IsParaValid accepts it.
-						result = Convert.ToDouble(this.lv_MemoryChannel.SelectedItem.SubItems[1].Text) - Convert.ToDouble(this.cb_Increment.SelectedItem.ToString());
+						result = Convert.ToDouble(this.lv_MemoryChannel.SelectedItem.SubItems[1].Text) - Convert.ToDouble(this.cb_Increment.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 						if(this._paraDef.IsParaValid(this.lv_MemoryChannel.SelectedItem.SubItems[5].Text,(result).ToString()))
 						{
 							this.lv_MemoryChannel.SelectedItem.SubItems[1].Text = (result).ToString();
@@ -1115,7 +1116,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 					case "WeldingProcess":
 						break;
 					default:
-						result = Convert.ToDouble(this.lv_MemoryChannel.SelectedItem.SubItems[1].Text) + Convert.ToDouble(this.cb_Increment.SelectedItem.ToString());
+						result = Convert.ToDouble(this.lv_MemoryChannel.SelectedItem.SubItems[1].Text) + Convert.ToDouble(this.cb_Increment.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 						if(this._paraDef.IsParaValid(this.lv_MemoryChannel.SelectedItem.SubItems[5].Text,(result).ToString()))
 						{
 							this.lv_MemoryChannel.SelectedItem.SubItems[1].Text = (result).ToString();

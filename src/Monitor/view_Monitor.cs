@@ -230,8 +230,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Monitor
 			this._voltageAnalogMeter.TitleFont = DRAVEVIO.Robotics.Tps.Windows.Forms.TpsFont.Font12b;
 			this._voltageAnalogMeter.Name = "AnalogVoltage";
 			this._voltageAnalogMeter.Visible = true;
-			// Set MaxLevel after MinLevel is known. With MinLevel 0, the needle may run 10% past
-			// the scale, up to 55 V.
+			// With MinLevel 0, the needle may run 10% past the scale, up to 55 V.
 			this._voltageAnalogMeter.MaxLevel = 50;
 			this._voltageAnalogMeter.MinLevel = 0;
 			this._voltageAnalogMeter.Value = 0;
