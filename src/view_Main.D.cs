@@ -44,6 +44,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC
         private Controller _con = null;
         private DigitalSignal _doWeld = null;
         //2011-08-04 end
+        private bool _isConfigErrShown = false;
 
         public view_Main()
         {
@@ -65,6 +66,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC
                 else
                 {
                     GTPUMessageBox.Show(this, null, ((System.Resources.ResourceManager)ResourceManager).GetString("RPC_MSG_CONFIG_ERR"));
+                    _isConfigErrShown = true;
                 }
                               
                 //2011-08-04 add for Auto Open RPC
@@ -143,7 +145,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC
         protected override void OnPaint(PaintEventArgs e)
         {
             // The title check runs again on every paint, so the header follows configuration
-            // changes; with no flag set, the error box comes up on each repaint.
+            // changes; with no flag set, the error box comes up once only, not on each repaint.
             base.OnPaint(e);
 
             bool[] curArcsysConfig = GetArcSys();
@@ -153,8 +155,9 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC
             {
                 this._tlRob.Title = ((System.Resources.ResourceManager)ResourceManager).GetString("RPC_TXT_TITLE_ARCSYS") + "_" + RobIndex.ToString();
             }
-            else
+            else if (!_isConfigErrShown)
             {
+                _isConfigErrShown = true;
                 GTPUMessageBox.Show(this, null, ((System.Resources.ResourceManager)ResourceManager).GetString("RPC_MSG_CONFIG_ERR"));
             }
         }
@@ -504,11 +507,19 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC
         private void _viewSettings_Closed(object sender,EventArgs e)
         {
             //2011-08-04 add for Auto Open RPC
-            _doWeld.Changed -= _doWeld_Changed;
-            // The old handler is detached first so the previous signal no longer opens the
-            // monitor.
-            _doWeld = (DigitalSignal)_con.IOSystem.GetSignal("doRpc" + RobIndex.ToString() + "Start");
-            _doWeld.Changed += _doWeld_Changed;
+            // As in the constructor, a missing signal leaves automatic opening switched off.
+            try
+            {
+                if (_doWeld != null)
+                    _doWeld.Changed -= _doWeld_Changed;
+                // The old handler is detached first so the previous signal no longer opens the
+                // monitor.
+                _doWeld = (DigitalSignal)_con.IOSystem.GetSignal("doRpc" + RobIndex.ToString() + "Start");
+                _doWeld.Changed += _doWeld_Changed;
+            }
+            catch
+            {
+            }
             //2011-08-04 end
 
             _viewSettings.Closed -= _viewSettings_Closed;

@@ -190,6 +190,14 @@ namespace RPC.Tests
             Click(synergic, "menu_ok");
 
             Assert.Equal("204", Value(view, "ProgramNumber"));
+
+            Click(view, "menu_plus");
+            Click(view, "menu_numpad");
+            synergic = Field<view_SynSelection>(view, "_viewSyn");
+            Field<NumEditor>(synergic, "numEditor1").Value = 205;
+            Assert.Equal(new[] { "Error: cannot find Program Number" }, Messages());
+            Assert.Equal(Field<DRAVEVIO.Robotics.Tps.Windows.Forms.ListView>(synergic, "lv_SynInfo").SelectedItem.Text,
+                Field<NumEditor>(synergic, "numEditor1").Value.ToString());
         }
 
         [Fact]

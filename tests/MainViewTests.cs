@@ -18,11 +18,15 @@ namespace RPC.Tests
         [Fact]
         public void ReportsAConfigurationErrorWhenNoArcSystemIsConfigured()
         {
-            UseTable("doRpc1Start DO RpcArcDN1");
+            UseTable();
 
-            Show(new view_Main());
+            view_Main main = Show(new view_Main());
 
-            Assert.Contains(Text("RPC_MSG_CONFIG_ERR"), Messages());
+            Assert.Equal(new[] { Text("RPC_MSG_CONFIG_ERR") }, Messages());
+            CloseMessages();
+            main.Refresh();
+            Pump();
+            Assert.Empty(Messages());
         }
     }
 }

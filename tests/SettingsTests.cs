@@ -69,6 +69,20 @@ namespace RPC.Tests
         }
 
         [Fact]
+        public void AfterOkTheChosenArcSystemsWeldSignalWorksWhenTheFirstHasNone()
+        {
+            UseTable("aoRPC2VolTrim AO RpcArcDN2", "doRpc2Start DO RpcArcDN2");
+            view_Main main = Show(new view_Main());
+            view_Settings settings = OpenSettings(main);
+            Radio(settings, 2).Checked = true;
+            Click(settings, "menuItem1");
+
+            new Controller().IOSystem.GetSignal("doRpc2Start").Value = 1;
+            Pump();
+            Assert.Equal(1, OpenCount<view_Monitor>());
+        }
+
+        [Fact]
         public void ShowsThePowerSourcesSoftwareVersions()
         {
             view_Settings settings = Show(new view_Settings());

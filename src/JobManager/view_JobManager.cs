@@ -926,6 +926,9 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 
 						this._comboBoxinLVProcess.Top = index2 * this.lv_MemoryChannel.SelectedItem.Bounds.Height + this.lv_MemoryChannel.Top + 26;
 						this._comboBoxinLVProcess.DroppedDown = true;
+						// The row's value is shown with the change handler detached, so that it
+						// is not taken as a choice that rebuilds the list.
+						this._comboBoxinLVProcess.SelectedIndexChanged -= new System.EventHandler(this._comboBoxinLVProcess_SelectedIndexChanged);
 						if(this.lv_MemoryChannel.SelectedItem.SubItems[1].Text=="MIG")
 						{
 							this._comboBoxinLVProcess.SelectedIndex = 0;
@@ -941,6 +944,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 								this._comboBoxinLVProcess.SelectedIndex = 2;
 							}
 						}
+						this._comboBoxinLVProcess.SelectedIndexChanged += new System.EventHandler(this._comboBoxinLVProcess_SelectedIndexChanged);
 						this._comboBoxinLVProcess.BringToFront();
 						this._comboBoxinLVProcess.Visible = true;
 						break;
@@ -1025,7 +1029,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 				}
 				catch
 				{
-
+					GTPUMessageBox.Show(this,null, ResourceManager.GetString("RPC_MSG_VALUEOUTOFRANGE"));
 				}
 			}
 			// Detaching and hiding the keypad here lets the next func_Modify_Para re-parent it and
@@ -1253,7 +1257,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 			}
 			catch
 			{
-				
+				GTPUMessageBox.Show(this,null,"Exception : Occurs while new a job.");
 			}
 			
 		}
@@ -1302,12 +1306,15 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 					{
 						GTPUMessageBox.Show(this,null, ResourceManager.GetString("RPC_MSG_JM_DELETESUCCESS"), ResourceManager.GetString("RPC_TXT_JM_DELETERESULTTITLE"), System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxButtons.OK);
 						// After a successful delete the job is removed here rather than refreshed
-						// from the device. The Items[0] access throws when the last job is
-						// removed, and the empty catch swallows it.
+						// from the device. When the last job is removed, its rows are cleared.
 						this.cb_JobNumber.Items.Remove(this.cb_JobNumber.SelectedItem);
-						if(this.cb_JobNumber.Items[0]!=null)
+						if(this.cb_JobNumber.Items.Count>0)
 						{
 							this.cb_JobNumber.SelectedIndex=0;
+						}
+						else
+						{
+							this.lv_MemoryChannel.Items.Clear();
 						}
 					}
 					else

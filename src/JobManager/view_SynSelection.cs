@@ -321,7 +321,8 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 
 		/// <summary>
 		/// Runs on every repaint of the editor, so this is where a typed number is matched against
-		/// the list; a number with no row shows an error and reverts the editor to _selectedPN.
+		/// the list; a number with no row shows an error and reverts the editor to the selected
+		/// row's number.
 		/// </summary>
 		private void numEditor1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
@@ -344,7 +345,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.JobManager
 				else
 				{
 					GTPUMessageBox.Show(this, null, "Error: cannot find Program Number");
-					numEditor1.Value = _selectedPN;
+					numEditor1.Value = Convert.ToDecimal(lv_SynInfo.SelectedItem.SubItems[0].Text);
 				}
 			}
 			catch

@@ -268,11 +268,11 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Monitor
 				// lands in the catch below.
 				sCurrent = (AnalogSignal)_Controller.IOSystem.GetSignal("aiRpc"+RobIndex.ToString()+"WeldingCurrent");
 				sCurrent.Changed +=new SignalChangedEventHandler(sCurrent_Changed);
+				// Set once the current handler is attached, so that DisconnectSignal detaches it
+				// even if the voltage lookup fails.
+				_SignalConnected = true;
 				sVoltage = (AnalogSignal)_Controller.IOSystem.GetSignal("aiRpc"+RobIndex.ToString()+"WeldingVoltage");
 				sVoltage.Changed +=new SignalChangedEventHandler(sVoltage_Changed);
-				// Set only when both subscriptions succeed. If the voltage lookup fails, the
-				// current handler stays attached while this flag remains false.
-				_SignalConnected = true;
 			}
 			catch
 			{

@@ -191,12 +191,12 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
     {
     }
 
-    /// <summary>A list of rows in which one row is selected by its index. The index stays when
-    /// the rows are rebuilt, and Refresh shows it again; each tap on a row raises ItemActivate.
+    /// <summary>A list of rows in which one row is selected by its index. Rebuilding the rows
+    /// drops the selection, and Refresh shows the selected row; each tap on a row raises ItemActivate.
     /// </summary>
     public class ListView : System.Windows.Forms.ListView
     {
-        private int _selectedIndex = -1;
+        private System.Windows.Forms.ListViewItem _selectedItem;
 
         public ListView()
         {
@@ -224,10 +224,10 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
 
         public int SelectedIndex
         {
-            get { return _selectedIndex < Items.Count ? _selectedIndex : -1; }
+            get { return _selectedItem != null && _selectedItem.ListView == this ? _selectedItem.Index : -1; }
             set
             {
-                _selectedIndex = value;
+                _selectedItem = value >= 0 && value < Items.Count ? Items[value] : null;
                 ShowSelectedIndex();
             }
         }
@@ -257,7 +257,7 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
         {
             if (SelectedIndices.Count > 0)
             {
-                _selectedIndex = SelectedIndices[0];
+                _selectedItem = SelectedItems[0];
             }
             base.OnSelectedIndexChanged(e);
         }
