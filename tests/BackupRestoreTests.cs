@@ -118,6 +118,21 @@ namespace RPC.Tests
 
             Assert.Equal(new[] { Text("RPC_MSG_ERRINBACKUPFILE") }, Messages());
             Assert.Equal("1", Used());
+            CloseMessages();
+
+            Restore("nojob.xml", "<BackupPRCMemory><MemoryChannel><Dynamic>5</Dynamic></MemoryChannel></BackupPRCMemory>");
+            Assert.Equal(new[] { Text("RPC_MSG_ERRINLOADPARA") }, Messages());
+        }
+
+        [Fact]
+        public void BackupReportsAPowerSourceItCannotReach()
+        {
+            UseTable("aoRPC1VolTrim AO RpcArcDN1");
+            var backup = Open<view_backup>("btnBackup", "_viewBackup");
+
+            Click(backup, "menu_b");
+
+            Assert.Equal(new[] { "Exception : In Getting used memory channels, Check DeviceNet communication." }, Messages());
         }
 
         [Fact]

@@ -259,6 +259,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
 
         private void gtpuOpenFileDialog1_Closed(object sender, System.EventArgs e)
         {
+            gtpuOpenFileDialog1.Closed -= new EventHandler(gtpuOpenFileDialog1_Closed);
             if (gtpuOpenFileDialog1.DialogResult == DialogResult.OK)
             {
                 // Only an OK close updates the path; cancelling keeps the previous text.
@@ -304,7 +305,10 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
                 catch { }
                 try
                 {
-                    // This manager is kept in a field so that Dispose releases it.
+                    // This manager is kept in a field so that Dispose releases it. One from an
+                    // earlier restore is released first.
+                    if (_deviceNetManager != null)
+                        _deviceNetManager.Dispose();
                     _deviceNetManager = new DeviceNetManager();
                     XmlNodeList nodeList = delmcAttributeDocument.GetElementsByTagName("BackupPRCMemory");
                     if (nodeList.Count == 0)
@@ -344,7 +348,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
                     foreach (XmlNode node in nodeInProject)
                     {
                         // Every MemoryChannel element needs a JobNumber attribute. Without it an
-                        // exception is thrown, the outer catch takes it, and the remaining
+                        // exception is thrown, the outer catch reports it, and the remaining
                         // channels and the delete pass are skipped.
                         string iDOfMC = node.Attributes["JobNumber"].Value;
                         mcIDMapping[iDOfMC] = 0;
@@ -383,6 +387,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
                 }
                 catch
                 {
+                    DRAVEVIO.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(this, null, ResourceManager.GetString("RPC_MSG_ERRINLOADPARA"));
                 }
             }            
         }
@@ -411,16 +416,17 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
                         foreach (XmlNode tempNode in keyNode.ChildNodes)
                         {
                             // Each child element's name becomes a key and its text the value.
-                            // Hashtable.Add throws on a repeated name, which ends collection for
-                            // this channel early.
+                            // Hashtable.Add throws on a repeated name, and the channel is then
+                            // reported as unreadable.
                             hash.Add(tempNode.Name, tempNode.InnerText);
                         }
                     }
                 }
-                catch { }            
+                catch { return false; }            
             }
             catch
             {
+                return false;
             }
 
             return true;

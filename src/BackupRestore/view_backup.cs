@@ -297,14 +297,14 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
             gtpuSaveFileDialog1.InitialDirectory = _controller.FileSystem.RemoteDirectory.ToString();
             gtpuSaveFileDialog1.FileName = "Backup_RPC" + RobIndex.ToString() + "_" + filedate3 + ".xml";
             
-            // A new handler is attached on every Browse press. After several presses, the Closed
-            // handler runs several times.
+            // A handler is attached on every Browse press and detached again when it runs.
             gtpuSaveFileDialog1.Closed += new EventHandler(gtpuSaveFileDialog1_Closed);
             gtpuSaveFileDialog1.ShowMe(this);       
         }
         
         private void gtpuSaveFileDialog1_Closed(object sender, System.EventArgs e)
         {
+           gtpuSaveFileDialog1.Closed -= new EventHandler(gtpuSaveFileDialog1_Closed);
            if (gtpuSaveFileDialog1.DialogResult == System.Windows.Forms.DialogResult.OK) 
            {
               de_filename.Text = gtpuSaveFileDialog1.FileName;
@@ -315,10 +315,12 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
         {
             try
             {                
+                if (_deviceNetManager != null)
+                    _deviceNetManager.Dispose();
                 _deviceNetManager = new DeviceNetManager();
 
                 string value = _deviceNetManager.GetAvailableMemoryChannels();
-                // A reply starting with 'E' means no backup is made and no message is shown.
+                // A reply starting with 'E' means no backup is made, and the reply is shown.
                 // Otherwise, character i (for i ≥ 1) is '1' when job channel i is in use.
                 if (value[0] != 'E')
                 {
@@ -393,16 +395,21 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
                         // edited value.
                         _controller.FileSystem.PutFile(PathAndFileName, FileName);
                         // The local scratch file is deleted only after the copy succeeds. Any
-                        // exception here skips the success message and is swallowed silently.
+                        // exception here skips the success message and shows an error instead.
                         File.Delete(PathAndFileName);
 
                         GTPUMessageBox.Show(this, null, ResourceManager.GetString("RPC_MSG_BR_B_BACKUPSUCCESS"),
                         ResourceManager.GetString("RPC_TXT_BR_B_BACKUPRESULTTITLE"), System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxButtons.OK);
                     }
                 }
+                else
+                {
+                    GTPUMessageBox.Show(this, null, value);
+                }
             }
             catch
             {
+                GTPUMessageBox.Show(this, null, "Exception : Occurs while backing up the jobs.");
             }
         }
     }
