@@ -29,7 +29,7 @@ namespace RPC.Tests
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rpc-tests", Guid.NewGuid().ToString("N"))).FullName;
             Table = Path.Combine(dir, "signals.txt");
             Disk = Path.Combine(dir, "disk");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "signals.txt"), Table);
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ViewTest).Assembly.Location), "signals.txt"), Table);
             Environment.SetEnvironmentVariable("RPC_SIGNAL_TABLE", Table);
             Environment.SetEnvironmentVariable("RPC_CONTROLLER_DISK", Disk);
             SetShared("_byteRob", (byte)1);

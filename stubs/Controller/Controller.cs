@@ -129,7 +129,7 @@ namespace DRAVEVIO.Robotics.Controllers.FileSystemDomain
 
         public string LocalDirectory
         {
-            get { return Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PendantLocal")).FullName; }
+            get { return Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(FileSystem).Assembly.Location), "PendantLocal")).FullName; }
         }
 
         /// <summary>Copies a local file to the controller's disk.</summary>

@@ -37,10 +37,10 @@ namespace DRAVEVIO.Robotics.Taf.Base
 {
     public static class TafAssembly
     {
-        /// <summary>Loads the named assembly from the running program's folder.</summary>
+        /// <summary>Loads the named assembly from the folder that the pendant's own assemblies are in.</summary>
         public static Assembly Load(string fileName)
         {
-            return Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName));
+            return Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(TafAssembly).Assembly.Location), fileName));
         }
     }
 }
