@@ -568,7 +568,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
                         hashtemp.Add("WeldingProcess", _giWeldingProcess.GroupValue);
 
                         // These five parameters are signed bytes on the wire. See Parse2Sign.
-                        hashtemp.Add("FineTuning", Parse2Sign(((float)_giFineTuning.GroupValue)));
+                        hashtemp.Add("FineTuning", Parse2Sign((float)_giFineTuning.GroupValue));
 
                         hashtemp.Add("Dynamic", Parse2Sign((float)_giDynamic.GroupValue));
 
@@ -580,11 +580,11 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
 
                         hashtemp.Add("CurrentTolerance", _giCurrentTolerance.GroupValue);
 
-                        hashtemp.Add("VoltageTolerance", (float)((float)_giVoltageTolerance.GroupValue / 10));
+                        hashtemp.Add("VoltageTolerance", (float)_giVoltageTolerance.GroupValue / 10);
 
-                        hashtemp.Add("CurrentToleranceTime", (float)((float)_giCurrentToleranceTime.GroupValue / 10));
+                        hashtemp.Add("CurrentToleranceTime", (float)_giCurrentToleranceTime.GroupValue / 10);
 
-                        hashtemp.Add("WFSpeedToleranceTime", (float)((float)_giWFSpeedToleranceTime.GroupValue / 10));
+                        hashtemp.Add("WFSpeedToleranceTime", (float)_giWFSpeedToleranceTime.GroupValue / 10);
 
                         _hashMemoryChannel = hashtemp;
 
@@ -685,9 +685,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
                     if ((_giAck.GroupValue == _goCommand.GroupValue)
                         && (_goFrameID.GroupValue == _giFrameID.GroupValue))
                     {
-                        // The status is cast to int here. The other switches use the raw group
-                        // value with the same codes.
-                        switch ((int)_giStatus.GroupValue)
+                        switch (_giStatus.GroupValue)
                         {
                             case 0:
                                 return ("true");

@@ -291,36 +291,35 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
                 }
                 else
                 {
-                    string teststring;
-                    teststring = _hashRangeDef[aKey].ToString();
+                    string range = _hashRangeDef[aKey].ToString();
 
                     string str1 = "";
                     string str2 = "";
                     int i;
                     // Copies the minimum up to the first '.', turning each ',' into '.'.
-                    for (i = 0; teststring[i] != '.'; i++)
+                    for (i = 0; range[i] != '.'; i++)
                     {
-                        if (teststring[i] == ',')
+                        if (range[i] == ',')
                         {
                             str1 += '.';
                         }
                         else
                         {
-                            str1 += teststring[i];
+                            str1 += range[i];
                         }
                     }
                     // Skips the three dots of the "..." separator, so that i points at the first
                     // character of the maximum.
                     i += 3;
-                    for (; i < teststring.Length; i++)
+                    for (; i < range.Length; i++)
                     {
-                        if (teststring[i] == ',')
+                        if (range[i] == ',')
                         {
                             str2 += '.';
                         }
                         else
                         {
-                            str2 += teststring[i];
+                            str2 += range[i];
                         }
                     }
                     minLimit = str1;
@@ -358,35 +357,34 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.Base
                 }
                 else
                 {
-                    string teststring;
-                    teststring = _hashRangeDef[aKey].ToString();
+                    string range = _hashRangeDef[aKey].ToString();
                     
                     string str1 = "";
                     string str2 = "";
                     int i;
                     // Same parsing as GetParaLimit. Both methods must change together if the range
                     // format changes.
-                    for (i = 0; teststring[i] != '.'; i++)
+                    for (i = 0; range[i] != '.'; i++)
                     {
-                        if (teststring[i] == ',')
+                        if (range[i] == ',')
                         {
                             str1 += '.';
                         }
                         else
                         {
-                            str1 += teststring[i];
+                            str1 += range[i];
                         }
                     }
                     i += 3;
-                    for (; i < teststring.Length; i++)
+                    for (; i < range.Length; i++)
                     {
-                        if (teststring[i] == ',')
+                        if (range[i] == ',')
                         {
                             str2 += '.';
                         }
                         else
                         {
-                            str2 += teststring[i];
+                            str2 += range[i];
                         }
                     }
                     // Both limits are inclusive. They were rewritten with a dot, so they are read
