@@ -106,7 +106,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
             this.menu_cancel.Text = ResourceManager.GetString("RPC_TXT_BR_MI_CANCEL");
             this.menu_cancel.Toggle = false;
             this.menu_cancel.Width = 128;
-            this.menu_cancel.Click += new System.EventHandler(this.menuItem1_Click);
+            this.menu_cancel.Click += new System.EventHandler(this.menu_cancel_Click);
             // 
             // btnBackup
             // 
@@ -213,7 +213,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
-        private void menuItem1_Click(object sender, EventArgs e)
+        private void menu_cancel_Click(object sender, EventArgs e)
         {
             // Close the dialog
             CloseMe();

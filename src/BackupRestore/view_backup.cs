@@ -202,7 +202,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
             btn_fileBrowse.TabIndex = 6;
             btn_fileBrowse.Text = ResourceManager.GetString("RPC_TXT_BR_B_BTN_BROWSE");
             btn_fileBrowse.TextAlign = DRAVEVIO.Robotics.Tps.Windows.Forms.ContentAlignmentDRAVEVIO.MiddleCenter;
-            btn_fileBrowse.Click += new System.EventHandler(this.button2_Click);
+            btn_fileBrowse.Click += new System.EventHandler(this.btn_fileBrowse_Click);
             // 
             // gtpuSaveFileDialog1
             // 
@@ -278,7 +278,7 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
         }
 
 
-        private void button2_Click(object sender, System.EventArgs e)
+        private void btn_fileBrowse_Click(object sender, System.EventArgs e)
         {
             DateTime filedate = DateTime.Now;
             string filedate2 = filedate.ToShortDateString();
@@ -389,11 +389,9 @@ namespace DRAVEVIO.Robotics.AW.PowerSources.RPC.BackupRestore
                     myXmlTextWriter.Flush();
                     myXmlTextWriter.Close();
                     {
-                        String FileName;
-                        FileName = de_filename.Text;
                         // The file name is taken from the text field, so it may be a manually
                         // edited value.
-                        _controller.FileSystem.PutFile(PathAndFileName, FileName);
+                        _controller.FileSystem.PutFile(PathAndFileName, de_filename.Text);
                         // The local scratch file is deleted only after the copy succeeds. Any
                         // exception here skips the success message and shows an error instead.
                         File.Delete(PathAndFileName);
